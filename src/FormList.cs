@@ -124,10 +124,11 @@ namespace KnowledgeFileManager
             treeFolder.ItemHeight = size2;
 
             DefaultPath = ConfigurationSettings.AppSettings.Get("DEFAULT_BASE_FOLDER");
-            // If the configured base folder is missing, the path from MyPath is used instead.
+            // If the configured base folder is missing, the folder that holds the executable is
+            // used instead.
             if ( !Directory.Exists( DefaultPath ) )
             {
-                DefaultPath = MyPath();
+                DefaultPath = Path.GetDirectoryName( MyPath() );
             }
 
             InitNode();
@@ -157,13 +158,14 @@ namespace KnowledgeFileManager
             // Set before the programmatic resize so FormList_SizeChanged leaves _nowStatus and the
             // buttons alone. PainOpenClose then sets them itself.
             _buttonResize = true;
+            // The collapsed size starts as MinimumSize, since Mono does not clamp Height and
+            // Width to it as Windows does.
+            defaultSize = MinimumSize;
             PainOpenClose( PainStatus.Close );
 
             minSize = ConfigurationSettings.AppSettings["DEFAULT_SIZE"].Split(',');
-            // defaultSize is still 0x0 when the Close call above sets Height and Width from it.
-            // The form is therefore clamped to MinimumSize, and that clamped size is recorded here
-            // as the collapsed size. For example, with MINIMUM_SIZE "400,200" the collapsed form
-            // is 400x200.
+            // The size the form took in the Close call above is recorded here as the collapsed
+            // size. For example, with MINIMUM_SIZE "400,200" the collapsed form is 400x200.
             defaultSize.Width = this.Width;
             defaultSize.Height = this.Height;
         }
@@ -341,9 +343,10 @@ namespace KnowledgeFileManager
 
             try
             {
-                // The package is opened for writing. A file that is locked, or that is not a Word
-                // package, throws and is reported as Failed.
-                using ( WordprocessingDocument doc = WordprocessingDocument.Open( pathname, true ) )
+                // The package is opened read-only: opened for writing, a file that is not a Word
+                // package is overwritten with an empty package under Mono. A file that is locked,
+                // or that is not a Word package, throws and is reported as Failed.
+                using ( WordprocessingDocument doc = WordprocessingDocument.Open( pathname, false ) )
                 {
                     result.Title = cStr( doc.PackageProperties.Title );
                     result.Category = cStr( doc.PackageProperties.Category );
@@ -394,7 +397,7 @@ namespace KnowledgeFileManager
             // then searched for the same path to restore the selection.
             string selectPath = treeFolder.SelectedNode.FullPath;
 
-            using ( dialogFolderName formInputName = new dialogFolderName( this ) )
+            using ( FormInputName formInputName = new FormInputName( this ) )
             {
                 if ( formInputName.ShowModal( FormInputName.DialogType.InputFolderName) == DialogResult.OK )
                 {
@@ -468,7 +471,7 @@ namespace KnowledgeFileManager
             // assumes the grid still lists the selected folder.
             string sourcePath = parentPath + "\\" + cStr( gridFiles.SelectedRows[0].Cells[0].Value );
 
-            using ( dialogRenameFile formInputName = new dialogRenameFile( this ) )
+            using ( FormInputName formInputName = new FormInputName( this ) )
             {
                 formInputName.InputName = Path.GetFileName( sourcePath );
 
