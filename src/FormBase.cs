@@ -795,12 +795,24 @@ namespace KnowledgeFileManager
         {
             string result = null;
 
-            using (DocumentFormat.OpenXml.Packaging.WordprocessingDocument document = DocumentFormat.OpenXml.Packaging.WordprocessingDocument.Open(fileName, true))
+            // Opened read-only: it only reads, and under Mono a file opened for writing is saved
+            // again when it is closed.
+            using (DocumentFormat.OpenXml.Packaging.WordprocessingDocument document = DocumentFormat.OpenXml.Packaging.WordprocessingDocument.Open(fileName, false))
             {
                 DocumentFormat.OpenXml.Packaging.CustomFilePropertiesPart customFilePropertiesPart = document.CustomFilePropertiesPart;
                 if (customFilePropertiesPart != null)
                 {
                     DocumentFormat.OpenXml.CustomProperties.Properties props = customFilePropertiesPart.Properties;
+
+                    // 同じ名前のプロパティの値を返す
+                    var findObj = from p in props
+                                  where ((DocumentFormat.OpenXml.CustomProperties.CustomDocumentProperty)p).Name.Value == propertyName
+                                  select p;
+                    DocumentFormat.OpenXml.OpenXmlElement oneObj = findObj.FirstOrDefault();
+                    if (oneObj != null)
+                    {
+                        result = oneObj.InnerText;
+                    }
                 }
             }
 

@@ -571,8 +571,9 @@ namespace KnowledgeFileManager
 
             string pathname = GetFullPath( treeFolder.SelectedNode ) + "\\" + cStr( gridFiles[0, e.RowIndex].Value );
             // Process.Start opens the file with its associated program. It returns null when an
-            // already running instance takes the file, and then no refresh is done.
-            Process p = Process.Start( pathname );
+            // already running instance takes the file, and then no refresh is done. The opening
+            // program gets the path with this system's separator, since the tree joins with '\'.
+            Process p = Process.Start( pathname.Replace( '\\', Path.DirectorySeparatorChar ) );
             if ( p == null )
             {
                 return;

@@ -1,0 +1,160 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using System.Windows.Forms;
+using DocumentFormat.OpenXml.Packaging;
+using W = DocumentFormat.OpenXml.Wordprocessing;
+using Xunit;
+
+[assembly: CollectionBehavior( DisableTestParallelization = true )]
+
+namespace KnowledgeFileManager.Tests
+{
+    /// <summary>
+    /// The base folder that the tests' App.config names, the main window on it, and the answers
+    /// to the modal dialogs that the program opens.
+    /// </summary>
+    internal static class TestSupport
+    {
+        public const string BaseFolder = "/tmp/KnowledgeFileManager.Tests";
+
+        /// <summary>
+        /// Lays the base folder anew: folders A and B, two documents and a text file in A.
+        /// </summary>
+        public static void ResetBaseFolder()
+        {
+            if ( Directory.Exists( BaseFolder ) )
+            {
+                Directory.Delete( BaseFolder, true );
+            }
+            Directory.CreateDirectory( BaseFolder + "/A" );
+            Directory.CreateDirectory( BaseFolder + "/B" );
+            MakeDocx( BaseFolder + "/A/plan.docx", "Plan", "Report", "2026/12/24" );
+            MakeDocx( BaseFolder + "/A/memo.docx", "Memo", "Minutes", "2027/01/10" );
+            File.WriteAllText( BaseFolder + "/A/notes.txt", "plain text" );
+        }
+
+        public static void MakeDocx( string path, string title, string category, string limit )
+        {
+            using ( WordprocessingDocument doc = WordprocessingDocument.Create( path, DocumentFormat.OpenXml.WordprocessingDocumentType.Document ) )
+            {
+                new W.Document( new W.Body( new W.Paragraph( new W.Run( new W.Text( title ) ) ) ) ).Save( doc.AddMainDocumentPart() );
+                doc.PackageProperties.Title = title;
+                doc.PackageProperties.Category = category;
+                FormEditor.SetCustomProperty( doc, "WorkLimit", limit, FormBase.PropertyTypes.Text );
+            }
+        }
+
+        /// <summary>
+        /// The main window on a fresh base folder, shown, with folder A selected.
+        /// </summary>
+        public static FormList OpenMainWindow()
+        {
+            ResetBaseFolder();
+            FormList form = new FormList();
+            form.Show();
+            Application.DoEvents();
+            Select( form, "A" );
+            return form;
+        }
+
+        public static T Find<T>( Control parent, string name ) where T : Control
+        {
+            return (T)parent.Controls.Find( name, true )[0];
+        }
+
+        public static object Field( object owner, string name )
+        {
+            return owner.GetType().GetField( name, BindingFlags.NonPublic | BindingFlags.Instance ).GetValue( owner );
+        }
+
+        /// <summary>
+        /// Raises a control's event through its protected On... method, as a user action would.
+        /// </summary>
+        public static void Raise( Control control, string method, EventArgs e )
+        {
+            MethodInfo on = null;
+            for ( Type t = control.GetType(); on == null; t = t.BaseType )
+            {
+                on = t.GetMethod( method, BindingFlags.NonPublic | BindingFlags.Instance, null, new[] { e.GetType() }, null );
+            }
+            on.Invoke( control, new object[] { e } );
+        }
+
+        public static void Select( FormList form, string folder )
+        {
+            TreeView tree = Find<TreeView>( form, "treeFolder" );
+            tree.SelectedNode = folder == null ? tree.Nodes[0] : Node( tree.Nodes[0], folder );
+            Application.DoEvents();
+        }
+
+        /// <summary>
+        /// The child node of the given folder name; the tree keys its nodes by full path.
+        /// </summary>
+        public static TreeNode Node( TreeNode parent, string folder )
+        {
+            return parent.Nodes.Cast<TreeNode>().FirstOrDefault( n => n.Text == folder );
+        }
+
+        public static DataGridView Grid( FormList form )
+        {
+            return Find<DataGridView>( form, "gridFiles" );
+        }
+
+        public static List<string> FileNames( FormList form )
+        {
+            return Grid( form ).Rows.Cast<DataGridViewRow>().Select( r => (string)r.Cells[0].Value ).ToList();
+        }
+
+        public static void SelectRow( FormList form, string fileName )
+        {
+            DataGridView grid = Grid( form );
+            grid.Rows.Cast<DataGridViewRow>().First( r => (string)r.Cells[0].Value == fileName ).Selected = true;
+        }
+
+        /// <summary>
+        /// Runs the action; each message box that opens meanwhile is recorded and closed with the
+        /// given button, and any other modal form is handed to the dialog action.
+        /// </summary>
+        public static List<string> Answer( Action action, string button = "OK", Action<Form> dialog = null )
+        {
+            List<string> messages = new List<string>();
+            HashSet<Form> handled = new HashSet<Form>();
+            using ( Timer timer = new Timer { Interval = 100 } )
+            {
+                timer.Tick += ( s, e ) =>
+                {
+                    foreach ( Form form in Application.OpenForms.Cast<Form>().Where( f => f.Modal && f.Visible && !handled.Contains( f ) ).ToList() )
+                    {
+                        handled.Add( form );
+                        FieldInfo text = form.GetType().GetField( "msgbox_text", BindingFlags.NonPublic | BindingFlags.Instance );
+                        if ( text != null )
+                        {
+                            messages.Add( (string)text.GetValue( form ) );
+                            form.Controls.OfType<Button>().First( b => b.Text == button ).PerformClick();
+                        }
+                        else
+                        {
+                            dialog( form );
+                        }
+                    }
+                };
+                timer.Start();
+                action();
+            }
+            return messages;
+        }
+
+        /// <summary>
+        /// The text of a setting.xml message in the given language.
+        /// </summary>
+        public static string Message( string id, string lang = "jpn" )
+        {
+            System.Xml.XmlDocument xml = new System.Xml.XmlDocument();
+            xml.Load( Path.Combine( AppDomain.CurrentDomain.BaseDirectory, "setting.xml" ) );
+            return xml.SelectSingleNode( "/setting/localize[@lang='" + lang + "']/messages/message[@id='" + id + "']" ).InnerText;
+        }
+    }
+}
