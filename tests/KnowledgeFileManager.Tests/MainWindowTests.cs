@@ -56,18 +56,20 @@ namespace KnowledgeFileManager.Tests
             {
                 ToolStripItem arrow = Find<MenuStrip>( form, "menuStrip1" ).Items[1];
                 Button createFolder = Find<Button>( form, "btnCreateFolder" );
-                int closed = form.Height;
+                int open = form.Height;
 
                 arrow.PerformClick();
-                Assert.True( form.Height > closed );
+                Assert.Equal( form.MinimumSize.Height, form.Height );
+                Assert.False( createFolder.Enabled );
+                Assert.False( Find<Button>( form, "btnRename" ).Enabled );
+
+                arrow.PerformClick();
+                Assert.Equal( open, form.Height );
                 Assert.True( createFolder.Enabled );
 
-                arrow.PerformClick();
-                Assert.Equal( closed, form.Height );
-                Assert.False( createFolder.Enabled );
-
                 // A resize by the user opens the pane as well.
-                form.Height = closed + 200;
+                arrow.PerformClick();
+                form.Height = open;
                 Assert.Equal( "Open", Field( form, "_nowStatus" ).ToString() );
             }
         }

@@ -56,6 +56,10 @@ namespace KnowledgeFileManager.Tests
             FormList form = new FormList();
             form.Show();
             Application.DoEvents();
+            if ( !Find<Button>( form, "btnCreateFolder" ).Enabled )
+            {
+                Find<MenuStrip>( form, "menuStrip1" ).Items[1].PerformClick();
+            }
             Select( form, "A" );
             return form;
         }
@@ -111,7 +115,19 @@ namespace KnowledgeFileManager.Tests
         public static void SelectRow( FormList form, string fileName )
         {
             DataGridView grid = Grid( form );
-            grid.Rows.Cast<DataGridViewRow>().First( r => (string)r.Cells[0].Value == fileName ).Selected = true;
+            DataGridViewRow row = grid.Rows.Cast<DataGridViewRow>().First( r => (string)r.Cells[0].Value == fileName );
+            grid.CurrentCell = row.Cells[0];
+            System.Drawing.Rectangle cell = grid.GetCellDisplayRectangle( 0, row.Index, false );
+            // The click starts a drag of the row. Mono's drag loop ends when the button is
+            // released, which a second thread does while the loop runs.
+            new System.Threading.Thread( () =>
+            {
+                System.Threading.Thread.Sleep( 300 );
+                Type x11 = typeof( Form ).Assembly.GetType( "System.Windows.Forms.XplatUIX11" );
+                object dnd = x11.GetField( "Dnd", BindingFlags.NonPublic | BindingFlags.Static ).GetValue( null );
+                dnd.GetType().GetMethod( "HandleButtonUpMsg", BindingFlags.NonPublic | BindingFlags.Public | BindingFlags.Instance ).Invoke( dnd, null );
+            } ) { IsBackground = true }.Start();
+            Raise( grid, "OnMouseDown", new MouseEventArgs( MouseButtons.Left, 1, cell.X + 5, cell.Y + 5, 0 ) );
         }
 
         /// <summary>
