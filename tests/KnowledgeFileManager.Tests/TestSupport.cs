@@ -145,6 +145,8 @@ namespace KnowledgeFileManager.Tests
                     foreach ( Form form in Application.OpenForms.Cast<Form>().Where( f => f.Modal && f.Visible && !handled.Contains( f ) ).ToList() )
                     {
                         handled.Add( form );
+                        // A dialog object that is shown again, as the file dialog is, is answered again.
+                        form.VisibleChanged += ( o, a ) => handled.Remove( (Form)o );
                         FieldInfo text = form.GetType().GetField( "msgbox_text", BindingFlags.NonPublic | BindingFlags.Instance );
                         if ( text != null )
                         {
@@ -153,7 +155,10 @@ namespace KnowledgeFileManager.Tests
                         }
                         else
                         {
-                            dialog( form );
+                            // Run outside the tick: Mono fires no tick of a timer whose tick is
+                            // still running, and the dialog may open further dialogs.
+                            Form opened = form;
+                            opened.BeginInvoke( new Action( () => dialog( opened ) ) );
                         }
                     }
                 };
