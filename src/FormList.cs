@@ -573,7 +573,9 @@ namespace KnowledgeFileManager
             // Process.Start opens the file with its associated program. It returns null when an
             // already running instance takes the file, and then no refresh is done. The opening
             // program gets the path with this system's separator, since the tree joins with '\'.
-            Process p = Process.Start( pathname.Replace( '\\', Path.DirectorySeparatorChar ) );
+            // Mono's shell execute does not hand a document on, so on Unix xdg-open is started.
+            pathname = pathname.Replace( '\\', Path.DirectorySeparatorChar );
+            Process p = Environment.OSVersion.Platform == PlatformID.Unix ? Process.Start( "xdg-open", "\"" + pathname + "\"" ) : Process.Start( pathname );
             if ( p == null )
             {
                 return;
