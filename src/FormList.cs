@@ -604,6 +604,10 @@ namespace KnowledgeFileManager
                 btnRename.Enabled = true;
                 btnDelete.Enabled = true;
 
+                // The grid raises MouseDown before it selects the pressed row, so the pressed row
+                // is made current here; the drop reads the selected row.
+                dgv.CurrentCell = dgv[hit.ColumnIndex, hit.RowIndex];
+
                 // The row under the binding manager's Current is the drag payload. Its type name
                 // is the format that treeFolder_DragEnter and treeFolder_DragDrop test for.
                 BindingManagerBase manager = dgv.BindingContext[dgv.DataSource, dgv.DataMember];
@@ -629,9 +633,9 @@ namespace KnowledgeFileManager
             // dropped from Explorer.
             if ( externalImport.ToUpper() == "OK" )
             {
-                // Explorer drags offer this shell format first. Any other external source gets no
-                // drop effect.
-                if ( e.Data.GetFormats(true)[0] == "Shell IDList Array" )
+                // Explorer drags offer this shell format first, and X11 drops under Mono offer
+                // FileDrop first. Any other external source gets no drop effect.
+                if ( e.Data.GetFormats(true)[0] == "Shell IDList Array" || e.Data.GetFormats(true)[0] == DataFormats.FileDrop )
                 {
                     e.Effect = DragDropEffects.Move;
                     return;
@@ -683,7 +687,7 @@ namespace KnowledgeFileManager
                     btnRename.Enabled = false;
                     btnDelete.Enabled = false;
                 }
-                else if ( e.Data.GetFormats( true )[0] == "Shell IDList Array" )
+                else if ( e.Data.GetFormats( true )[0] == "Shell IDList Array" || e.Data.GetFormats( true )[0] == DataFormats.FileDrop )
                 {
                     // Drop先のTreeNode情報
                     TreeNode dropTargetNode = treeFolder.GetNodeAt( treeFolder.PointToClient( new Point( e.X, e.Y ) ) );

@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.Drawing;
 using System.IO;
 using System.Linq;
@@ -20,7 +21,7 @@ namespace KnowledgeFileManager.Tests
             return e;
         }
 
-        private static System.Collections.Generic.List<string> Drop( FormList form, string folder, IDataObject data )
+        private static List<string> Drop( FormList form, string folder, IDataObject data )
         {
             return Answer( () => Raise( Find<TreeView>( form, "treeFolder" ), "OnDragDrop", DropOn( form, folder, data ) ) );
         }
@@ -49,17 +50,24 @@ namespace KnowledgeFileManager.Tests
             }
         }
 
-        private static DataObject RowData( FormList form, string fileName )
+        /// <summary>
+        /// The payload the grid's drag carries: the row under the binding manager's Current.
+        /// </summary>
+        private static DataObject RowData( FormList form )
         {
-            DataGridViewRow row = Grid( form ).Rows.Cast<DataGridViewRow>().First( r => (string)r.Cells[0].Value == fileName );
-            return new DataObject( ( (System.Data.DataRowView)row.DataBoundItem ).Row );
+            DataGridView grid = Grid( form );
+            return new DataObject( ( (System.Data.DataRowView)grid.BindingContext[grid.DataSource, grid.DataMember].Current ).Row );
         }
 
-        private static DataObject ShellData( params string[] files )
+        /// <summary>
+        /// A drop from another X11 program as Mono delivers it, with FileDrop offered first.
+        /// </summary>
+        private static DataObject FileManagerData( params string[] files )
         {
             DataObject data = new DataObject();
-            data.SetData( "Shell IDList Array", new MemoryStream() );
             data.SetData( DataFormats.FileDrop, files );
+            data.SetData( "FileName", files );
+            data.SetData( "FileNameW", files );
             return data;
         }
 
@@ -68,13 +76,23 @@ namespace KnowledgeFileManager.Tests
         {
             using ( FormList form = OpenMainWindow() )
             {
-                SelectRow( form, "plan.docx" );
-                Assert.Equal( DragDropEffects.Move, DropOn( form, "B", RowData( form, "plan.docx" ) ).Effect );
+                // Another row is selected before, as when the user clicked it earlier. The drop
+                // comes while the pressed row is being dragged.
+                Grid( form ).CurrentCell = Grid( form )[0, FileNames( form ).IndexOf( "memo.docx" )];
+                List<string> messages = null;
+                DragDropEffects effect = DragDropEffects.None;
+                SelectRow( form, "plan.docx", () =>
+                {
+                    effect = DropOn( form, "B", RowData( form ) ).Effect;
+                    messages = Drop( form, "B", RowData( form ) );
+                } );
 
-                Assert.Empty( Drop( form, "B", RowData( form, "plan.docx" ) ) );
+                Assert.Equal( DragDropEffects.Move, effect );
+                Assert.Empty( messages );
                 Assert.True( File.Exists( BaseFolder + "/B/plan.docx" ) );
                 Assert.False( File.Exists( BaseFolder + "/A/plan.docx" ) );
                 Assert.DoesNotContain( "plan.docx", FileNames( form ) );
+                Assert.True( File.Exists( BaseFolder + "/A/memo.docx" ) );
             }
         }
 
@@ -86,14 +104,14 @@ namespace KnowledgeFileManager.Tests
                 File.WriteAllText( BaseFolder + "/B/memo.docx", "other" );
                 SelectRow( form, "memo.docx" );
 
-                Assert.Equal( new[] { Message( "W0009" ) }, Drop( form, "B", RowData( form, "memo.docx" ) ) );
+                Assert.Equal( new[] { Message( "W0009" ) }, Drop( form, "B", RowData( form ) ) );
                 Assert.Equal( "other", File.ReadAllText( BaseFolder + "/B/memo.docx" ) );
                 Assert.True( File.Exists( BaseFolder + "/A/memo.docx" ) );
             }
         }
 
         [Fact]
-        public void ShellDropImportsFilesOfAllowedTypes()
+        public void FileManagerDropImportsFilesOfAllowedTypes()
         {
             string outside = Path.Combine( Path.GetTempPath(), "KnowledgeFileManager.Outside" );
             Directory.CreateDirectory( outside );
@@ -102,16 +120,16 @@ namespace KnowledgeFileManager.Tests
 
             using ( FormList form = OpenMainWindow() )
             {
-                Assert.Equal( DragDropEffects.Move, DropOn( form, "B", ShellData( outside + "/report.txt" ) ).Effect );
-                Assert.Empty( Drop( form, "B", ShellData( outside + "/report.txt" ) ) );
+                Assert.Equal( DragDropEffects.Move, DropOn( form, "B", FileManagerData( outside + "/report.txt" ) ).Effect );
+                Assert.Empty( Drop( form, "B", FileManagerData( outside + "/report.txt" ) ) );
                 Assert.Equal( "report", File.ReadAllText( BaseFolder + "/B/report.txt" ) );
                 Assert.Equal( "B", Find<TreeView>( form, "treeFolder" ).SelectedNode.Text );
                 Assert.Equal( new[] { "report.txt" }, FileNames( form ) );
 
                 File.WriteAllText( outside + "/new.txt", "new" );
                 File.WriteAllText( outside + "/notes.txt", "other notes" );
-                Assert.Equal( new[] { Message( "W0011" ) }, Drop( form, "A", ShellData( outside + "/new.txt", outside + "/scan.pdf" ) ) );
-                Assert.Empty( Drop( form, "A", ShellData( outside + "/new.txt", outside + "/notes.txt" ) ) );
+                Assert.Equal( new[] { Message( "W0011" ) }, Drop( form, "A", FileManagerData( outside + "/new.txt", outside + "/scan.pdf" ) ) );
+                Assert.Empty( Drop( form, "A", FileManagerData( outside + "/new.txt", outside + "/notes.txt" ) ) );
                 Assert.Equal( "plain text", File.ReadAllText( BaseFolder + "/A/notes.txt" ) );
                 Assert.False( File.Exists( BaseFolder + "/A/new.txt" ) );
                 Assert.False( File.Exists( BaseFolder + "/A/scan.pdf" ) );

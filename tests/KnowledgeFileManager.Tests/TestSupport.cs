@@ -112,22 +112,38 @@ namespace KnowledgeFileManager.Tests
             return Grid( form ).Rows.Cast<DataGridViewRow>().Select( r => (string)r.Cells[0].Value ).ToList();
         }
 
-        public static void SelectRow( FormList form, string fileName )
+        /// <summary>
+        /// Presses the row as a user does, without selecting it first. The press starts a drag of
+        /// the row; the given action runs while the drag is on, and then the button is released.
+        /// </summary>
+        public static void SelectRow( FormList form, string fileName, Action whileDragging = null )
         {
             DataGridView grid = Grid( form );
             DataGridViewRow row = grid.Rows.Cast<DataGridViewRow>().First( r => (string)r.Cells[0].Value == fileName );
-            grid.CurrentCell = row.Cells[0];
             System.Drawing.Rectangle cell = grid.GetCellDisplayRectangle( 0, row.Index, false );
-            // The click starts a drag of the row. Mono's drag loop ends when the button is
-            // released, which a second thread does while the loop runs.
+            // Mono's drag loop ends when the button is released, which a second thread does. A
+            // failure of the action is thrown again once the drag has ended.
+            Exception failure = null;
             new System.Threading.Thread( () =>
             {
                 System.Threading.Thread.Sleep( 300 );
+                try
+                {
+                    grid.Invoke( whileDragging ?? ( () => { } ) );
+                }
+                catch ( Exception ex )
+                {
+                    failure = ex;
+                }
                 Type x11 = typeof( Form ).Assembly.GetType( "System.Windows.Forms.XplatUIX11" );
                 object dnd = x11.GetField( "Dnd", BindingFlags.NonPublic | BindingFlags.Static ).GetValue( null );
                 dnd.GetType().GetMethod( "HandleButtonUpMsg", BindingFlags.NonPublic | BindingFlags.Public | BindingFlags.Instance ).Invoke( dnd, null );
             } ) { IsBackground = true }.Start();
             Raise( grid, "OnMouseDown", new MouseEventArgs( MouseButtons.Left, 1, cell.X + 5, cell.Y + 5, 0 ) );
+            if ( failure != null )
+            {
+                throw failure;
+            }
         }
 
         /// <summary>
