@@ -78,7 +78,7 @@ namespace KnowledgeFileManager.Tests
                 }
                 Assert.Equal( "2027/01/15", FormBase.GetCustomProerty( path, "WorkLimit" ) );
 
-                DataGridViewRow row = Grid( form ).Rows.Cast<DataGridViewRow>().First( r => (string)r.Cells[0].Value == "R_" + Today + "_Weekly.docx" );
+                DataGridViewRow row = Row( form, "R_" + Today + "_Weekly.docx" );
                 Assert.Equal( new object[] { "Weekly", "手順", "2027/01/15" }, row.Cells.Cast<DataGridViewCell>().Skip( 1 ).Take( 3 ).Select( c => c.Value ) );
             }
         }

@@ -78,7 +78,7 @@ namespace KnowledgeFileManager.Tests
             {
                 // Another row is selected before, as when the user clicked it earlier. The drop
                 // comes while the pressed row is being dragged.
-                Grid( form ).CurrentCell = Grid( form )[0, FileNames( form ).IndexOf( "memo.docx" )];
+                Grid( form ).CurrentCell = Row( form, "memo.docx" ).Cells[0];
                 List<string> messages = null;
                 DragDropEffects effect = DragDropEffects.None;
                 SelectRow( form, "plan.docx", () =>

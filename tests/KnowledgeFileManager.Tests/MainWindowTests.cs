@@ -36,11 +36,11 @@ namespace KnowledgeFileManager.Tests
         {
             using ( FormList form = OpenMainWindow() )
             {
-                DataGridViewRow plan = Grid( form ).Rows.Cast<DataGridViewRow>().First( r => (string)r.Cells[0].Value == "plan.docx" );
+                DataGridViewRow plan = Row( form, "plan.docx" );
                 Assert.Equal( new object[] { "plan.docx", "Plan", "Report", "2026/12/24" }, plan.Cells.Cast<DataGridViewCell>().Take( 4 ).Select( c => c.Value ) );
                 Assert.True( Grid( form ).Columns[1].Visible );
 
-                DataGridViewRow notes = Grid( form ).Rows.Cast<DataGridViewRow>().First( r => (string)r.Cells[0].Value == "notes.txt" );
+                DataGridViewRow notes = Row( form, "notes.txt" );
                 Assert.True( notes.Cells[1].Value == null || notes.Cells[1].Value is System.DBNull );
                 Assert.Equal( "plain text", File.ReadAllText( BaseFolder + "/A/notes.txt" ) );
 

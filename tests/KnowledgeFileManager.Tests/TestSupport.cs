@@ -107,6 +107,14 @@ namespace KnowledgeFileManager.Tests
             return Find<DataGridView>( form, "gridFiles" );
         }
 
+        /// <summary>
+        /// The file list's row of the given file name.
+        /// </summary>
+        public static DataGridViewRow Row( FormList form, string fileName )
+        {
+            return Grid( form ).Rows.Cast<DataGridViewRow>().First( r => (string)r.Cells[0].Value == fileName );
+        }
+
         public static List<string> FileNames( FormList form )
         {
             return Grid( form ).Rows.Cast<DataGridViewRow>().Select( r => (string)r.Cells[0].Value ).ToList();
@@ -119,7 +127,7 @@ namespace KnowledgeFileManager.Tests
         public static void SelectRow( FormList form, string fileName, Action whileDragging = null )
         {
             DataGridView grid = Grid( form );
-            DataGridViewRow row = grid.Rows.Cast<DataGridViewRow>().First( r => (string)r.Cells[0].Value == fileName );
+            DataGridViewRow row = Row( form, fileName );
             System.Drawing.Rectangle cell = grid.GetCellDisplayRectangle( 0, row.Index, false );
             // Mono's drag loop ends when the button is released, which a second thread does. A
             // failure of the action is thrown again once the drag has ended.
