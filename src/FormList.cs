@@ -809,11 +809,10 @@ namespace KnowledgeFileManager
                     _nowStatus = PainStatus.Open;
                     if ( treeFolder.SelectedNode == null )
                     {
-                        // Same root lookup as in PainOpenClose. The folder button is enabled only
-                        // when no node was selected before.
+                        // Same root lookup as in PainOpenClose.
                         treeFolder.SelectedNode = treeFolder.Nodes.Find( DefaultPath, false )[0];
-                        btnCreateFolder.Enabled = true;
                     }
+                    btnCreateFolder.Enabled = true;
                 }
                 else
                 {
@@ -868,9 +867,10 @@ namespace KnowledgeFileManager
         private void RefreshToolStripMenuItem_Click( object sender, EventArgs e )
         {
             // The tree is rebuilt from disk, so folders changed outside the tool appear here. The
-            // label goes back to the base folder.
+            // selection, the file list and the label go back to the base folder.
             InitNode();
             treeFolder.ExpandAll();
+            treeFolder.SelectedNode = treeFolder.Nodes[0];
             lblCurrentFolder.Text = DefaultPath;
         }
 

@@ -99,11 +99,19 @@ namespace KnowledgeFileManager.Tests
             using ( FormList form = OpenMainWindow() )
             {
                 Directory.CreateDirectory( BaseFolder + "/B/Outside" );
+                File.WriteAllText( BaseFolder + "/top.txt", "top" );
                 ToolStripMenuItem menu = (ToolStripMenuItem)Find<MenuStrip>( form, "menuStrip1" ).Items[0];
                 menu.DropDownItems[1].PerformClick();
 
                 TreeView tree = Find<TreeView>( form, "treeFolder" );
                 Assert.NotNull( Node( Node( tree.Nodes[0], "B" ), "Outside" ) );
+
+                // The list follows the selection back to the base folder, and a row's action
+                // finds its file there.
+                Assert.Equal( new[] { "top.txt" }, FileNames( form ) );
+                SelectRow( form, "top.txt" );
+                Answer( () => Find<Button>( form, "btnDelete" ).PerformClick(), "Yes" );
+                Assert.False( File.Exists( BaseFolder + "/top.txt" ) );
             }
         }
 
