@@ -723,11 +723,17 @@ namespace KnowledgeFileManager {
           result = true;
         }
         catch {
+          // The error is reported by the outer catch.
+          throw;
         }
         finally {
-          // Close saves and releases the package. Without it the file stays locked.
+          // Close saves and releases the package. Without it the file stays locked. A document
+          // that failed is then removed, so a later save of the same title is not refused.
           if (wordDocument != null) {
             wordDocument.Close();
+            if (!result) {
+              File.Delete(filename);
+            }
           }
         }
       }

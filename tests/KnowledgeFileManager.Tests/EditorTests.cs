@@ -98,6 +98,10 @@ namespace KnowledgeFileManager.Tests
                     save.PerformClick();
                     title.Text = "Twice";
                     save.PerformClick();
+                    // A document that cannot be laid out is reported and not left behind.
+                    title.Text = "Broken";
+                    editor.Language = "none";
+                    save.PerformClick();
                     Assert.True( editor.Visible );
                     Find<Button>( editor, "btnCancel" ).PerformClick();
                 } );
@@ -107,7 +111,8 @@ namespace KnowledgeFileManager.Tests
                     Message( "W0008" ) + "\r\n" + Message( "W0100" ) + "\r\n",
                     Message( "W0008" ) + "\r\n" + Message( "W0010" ) + "\r\n",
                     Message( "W0006" )
-                }, shown );
+                }, shown.Take( 3 ) );
+                Assert.EndsWith( " in SaveDocument()", Assert.Single( shown.Skip( 3 ) ) );
                 Assert.Equal( new[] { "R_" + Today + "_Twice.docx", "memo.docx", "notes.txt", "plan.docx" }, Directory.GetFiles( BaseFolder + "/A" ).Select( Path.GetFileName ).OrderBy( n => n, StringComparer.Ordinal ) );
             }
         }
