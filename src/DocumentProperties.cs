@@ -41,6 +41,7 @@ namespace KnowledgeFileManager
             _title = string.Empty;
             _author = string.Empty;
             _category = string.Empty;
+            _limit = string.Empty;
             _failed = false;
             _createdate = string.Empty;
         }

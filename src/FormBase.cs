@@ -281,13 +281,11 @@ namespace KnowledgeFileManager
                                                 case "backcolor":
                                                     {
                                                         string colorName = xn0.InnerText;
-                                                        // "#RRGGBB" is rewritten to "0xRRGGBB", which
-                                                        // ColorTranslator.FromHtml parses as a hex value.
-                                                        // For example, "#FF0000" becomes 0xFF0000, which is
-                                                        // red.
+                                                        // ColorTranslator.FromHtml reads "#RRGGBB" as an
+                                                        // opaque colour. For example, "#FF0000" is red.
                                                         if (colorName.StartsWith("#"))
                                                         {
-                                                            ser.BackColor = System.Drawing.ColorTranslator.FromHtml(colorName.Replace("#", "0x"));
+                                                            ser.BackColor = System.Drawing.ColorTranslator.FromHtml(colorName);
                                                         }
                                                         else if (colorName.StartsWith("0x"))
                                                         {
@@ -308,7 +306,7 @@ namespace KnowledgeFileManager
                                                         string colorName = xn1["forecolor"].InnerText;
                                                         if (colorName.StartsWith("#"))
                                                         {
-                                                            ser.ForeColor = System.Drawing.ColorTranslator.FromHtml(colorName.Replace("#", "0x"));
+                                                            ser.ForeColor = System.Drawing.ColorTranslator.FromHtml(colorName);
                                                         }
                                                         else if (colorName.StartsWith("0x"))
                                                         {
@@ -411,7 +409,7 @@ namespace KnowledgeFileManager
                                                         string colorName = xn0.InnerText;
                                                         if (colorName.StartsWith("#"))
                                                         {
-                                                            ser.BackColor = System.Drawing.ColorTranslator.FromHtml(colorName.Replace("#", "0x"));
+                                                            ser.BackColor = System.Drawing.ColorTranslator.FromHtml(colorName);
                                                         }
                                                         else if (colorName.StartsWith("0x"))
                                                         {
@@ -428,7 +426,7 @@ namespace KnowledgeFileManager
                                                         string colorName = xn1["forecolor"].InnerText;
                                                         if (colorName.StartsWith("#"))
                                                         {
-                                                            ser.ForeColor = System.Drawing.ColorTranslator.FromHtml(colorName.Replace("#", "0x"));
+                                                            ser.ForeColor = System.Drawing.ColorTranslator.FromHtml(colorName);
                                                         }
                                                         else if (colorName.StartsWith("0x"))
                                                         {
@@ -700,7 +698,7 @@ namespace KnowledgeFileManager
                                                         string colorName = xn0.InnerText;
                                                         if (colorName.StartsWith("#"))
                                                         {
-                                                            ser.BackColor = System.Drawing.ColorTranslator.FromHtml(colorName.Replace("#", "0x"));
+                                                            ser.BackColor = System.Drawing.ColorTranslator.FromHtml(colorName);
                                                         }
                                                         else if (colorName.StartsWith("0x"))
                                                         {
@@ -717,7 +715,7 @@ namespace KnowledgeFileManager
                                                         string colorName = xn0.InnerText;
                                                         if (colorName.StartsWith("#"))
                                                         {
-                                                            ser.ForeColor = System.Drawing.ColorTranslator.FromHtml(colorName.Replace("#", "0x"));
+                                                            ser.ForeColor = System.Drawing.ColorTranslator.FromHtml(colorName);
                                                         }
                                                         else if (colorName.StartsWith("0x"))
                                                         {
@@ -852,9 +850,8 @@ namespace KnowledgeFileManager
                     if (propertyValue is DateTime)
                     {
                         // The "s" format gives yyyy-MM-ddTHH:mm:ss with no offset, and the literal
-                        // Z labels that value as UTC. The DateTime is written as given and is not
-                        // converted to UTC first.
-                        prop.VTFileTime = new DocumentFormat.OpenXml.VariantTypes.VTFileTime(String.Format("{0:s}Z", Convert.ToDateTime(propertyValue)));
+                        // Z labels that value as UTC, so the DateTime is converted to UTC first.
+                        prop.VTFileTime = new DocumentFormat.OpenXml.VariantTypes.VTFileTime(String.Format("{0:s}Z", Convert.ToDateTime(propertyValue).ToUniversalTime()));
                         valueSetSucceeded = true;
                     }
                     break;
@@ -1110,7 +1107,7 @@ namespace KnowledgeFileManager
         public void LogWrite(System.IO.StreamWriter file, string message)
         {
             // The bracketed timestamp is followed directly by the message, with no separator.
-            file.WriteLine(System.DateTime.Now.ToString("[yyyy/MM/dd hh:mm:ss.ffff]") + message);
+            file.WriteLine(System.DateTime.Now.ToString("[yyyy/MM/dd HH:mm:ss.ffff]") + message);
         }
     }
 }

@@ -764,9 +764,9 @@ namespace KnowledgeFileManager {
           // http://social.msdn.microsoft.com/Forums/en-US/oxmlsdk/thread/fbaa1c83-c7d7-4615-8faa-52b05498f306
           if ((propertyValue is DateTime)) {
             // The "s" format has no fraction or offset, so milliseconds are dropped. The appended
-            // Z marks the value as UTC even though the DateTime is not converted. For example,
+            // Z marks the value as UTC, so the DateTime is converted first. For example, UTC
             // 2020-01-02 03:04:05.678 becomes "2020-01-02T03:04:05Z".
-            customProps.VTFileTime = new DocumentFormat.OpenXml.VariantTypes.VTFileTime(string.Format("{0:s}Z", Convert.ToDateTime(propertyValue)));
+            customProps.VTFileTime = new DocumentFormat.OpenXml.VariantTypes.VTFileTime(string.Format("{0:s}Z", Convert.ToDateTime(propertyValue).ToUniversalTime()));
             isValid = true;
           }
           break;
