@@ -789,7 +789,7 @@ namespace KnowledgeFileManager
         /// <param name="fileName"></param>
         /// <param name="propertyName"></param>
         /// <returns></returns>
-        public static string GetCustomProerty(string fileName, string propertyName)
+        public static string GetCustomProperty(string fileName, string propertyName)
         {
             string result = null;
 

@@ -76,7 +76,7 @@ namespace KnowledgeFileManager.Tests
                     Assert.Contains( "判定未判定進捗50", paragraphs );
                     Assert.Equal( new[] { "line one", "line two" }, paragraphs.SkipWhile( p => p != "内容" ).Skip( 1 ).Take( 2 ) );
                 }
-                Assert.Equal( "2027/01/15", FormBase.GetCustomProerty( path, "WorkLimit" ) );
+                Assert.Equal( "2027/01/15", FormBase.GetCustomProperty( path, "WorkLimit" ) );
 
                 DataGridViewRow row = Row( form, "R_" + Today + "_Weekly.docx" );
                 Assert.Equal( new object[] { "Weekly", "手順", "2027/01/15" }, row.Cells.Cast<DataGridViewCell>().Skip( 1 ).Take( 3 ).Select( c => c.Value ) );

@@ -22,11 +22,11 @@ namespace KnowledgeFileManager.Tests
             string path = NewDocument();
 
             Assert.Null( FormBase.SetCustomProperty( path, "Owner", "Yamada", FormBase.PropertyTypes.Text ) );
-            Assert.Equal( "Yamada", FormBase.GetCustomProerty( path, "Owner" ) );
+            Assert.Equal( "Yamada", FormBase.GetCustomProperty( path, "Owner" ) );
             Assert.Equal( "Yamada", FormBase.SetCustomProperty( path, "Owner", "Sato", FormBase.PropertyTypes.Text ) );
-            Assert.Equal( "Sato", FormBase.GetCustomProerty( path, "Owner" ) );
-            Assert.Equal( "2026/12/31", FormBase.GetCustomProerty( path, "WorkLimit" ) );
-            Assert.Null( FormBase.GetCustomProerty( path, "Missing" ) );
+            Assert.Equal( "Sato", FormBase.GetCustomProperty( path, "Owner" ) );
+            Assert.Equal( "2026/12/31", FormBase.GetCustomProperty( path, "WorkLimit" ) );
+            Assert.Null( FormBase.GetCustomProperty( path, "Missing" ) );
         }
 
         [Fact]
@@ -39,7 +39,7 @@ namespace KnowledgeFileManager.Tests
             Assert.Equal( before, File.ReadAllBytes( path ) );
 
             FormBase.SetCustomProperty( path, "Done", true, FormBase.PropertyTypes.YesNo );
-            Assert.Equal( "true", FormBase.GetCustomProerty( path, "Done" ) );
+            Assert.Equal( "true", FormBase.GetCustomProperty( path, "Done" ) );
         }
 
         [Fact]
@@ -51,8 +51,8 @@ namespace KnowledgeFileManager.Tests
                 Assert.Equal( "2026/12/31", FormEditor.SetCustomProperty( doc, "WorkLimit", "2027/02/01", FormBase.PropertyTypes.Text ) );
                 Assert.Throws<InvalidDataException>( () => FormEditor.SetCustomProperty( doc, "Count", 1.5, FormBase.PropertyTypes.NumberInteger ) );
             }
-            Assert.Equal( "2027/02/01", FormBase.GetCustomProerty( path, "WorkLimit" ) );
-            Assert.Null( FormBase.GetCustomProerty( path, "Count" ) );
+            Assert.Equal( "2027/02/01", FormBase.GetCustomProperty( path, "WorkLimit" ) );
+            Assert.Null( FormBase.GetCustomProperty( path, "Count" ) );
         }
 
         [Fact]
