@@ -25,8 +25,8 @@ namespace KnowledgeFileManager
         private string _defaultPath;
         private bool _buttonResize = false;
         private Size defaultSize = new Size();
-        private PainStatus _nowStatus;
-        private enum PainStatus
+        private PaneStatus _nowStatus;
+        private enum PaneStatus
         {
             Open, Close
         }
@@ -156,12 +156,12 @@ namespace KnowledgeFileManager
             this.MinimumSize = new Size( cInt(minSize[0]), cInt(minSize[1]));
 
             // Set before the programmatic resize so FormList_SizeChanged leaves _nowStatus and the
-            // buttons alone. PainOpenClose then sets them itself.
+            // buttons alone. PaneOpenClose then sets them itself.
             _buttonResize = true;
             // The collapsed size starts as MinimumSize, since Mono does not clamp Height and
             // Width to it as Windows does.
             defaultSize = MinimumSize;
-            PainOpenClose( PainStatus.Close );
+            PaneOpenClose( PaneStatus.Close );
 
             minSize = ConfigurationSettings.AppSettings["DEFAULT_SIZE"].Split(',');
             // The size the form took in the Close call above is recorded here as the collapsed
@@ -170,13 +170,13 @@ namespace KnowledgeFileManager
             defaultSize.Height = this.Height;
         }
 
-        private void PainOpenClose( PainStatus status )
+        private void PaneOpenClose( PaneStatus status )
         {
             int now = this.Width;
             int titleBarHeight = SystemInformation.CaptionHeight;
             Size borderSize = SystemInformation.FrameBorderSize;
 
-            if ( status == PainStatus.Open )
+            if ( status == PaneStatus.Open )
             {
                 // The open height is rebuilt from its parts: caption, top and bottom frame
                 // borders, menu strip, both split panels, the splitter and the status strip. For
@@ -185,7 +185,7 @@ namespace KnowledgeFileManager
                 Height = newHeight;
                 Width = now;
                 toolStripMenuItem2.Image = Resources.FillUpHS;
-                _nowStatus = PainStatus.Open;
+                _nowStatus = PaneStatus.Open;
 
                 if ( treeFolder.SelectedNode == null )
                 {
@@ -202,7 +202,7 @@ namespace KnowledgeFileManager
             }
             else
             {
-                _nowStatus = PainStatus.Close;
+                _nowStatus = PaneStatus.Close;
                 toolStripMenuItem2.Image = Resources.FillDownHS;
                 Height = defaultSize.Height;
                 Width = defaultSize.Width;
@@ -756,19 +756,19 @@ namespace KnowledgeFileManager
             }
         }
 
-        private void btnPainOpener_Click( object sender, EventArgs e )
+        private void btnPaneOpener_Click( object sender, EventArgs e )
         {
             // This marks the coming resize as programmatic, so the size handler keeps the state
             // set here.
             _buttonResize = true;
             
-            if ( _nowStatus == PainStatus.Close )
+            if ( _nowStatus == PaneStatus.Close )
             {
-                PainOpenClose( PainStatus.Open );
+                PaneOpenClose( PaneStatus.Open );
             }
             else 
             {
-                PainOpenClose(PainStatus.Close );
+                PaneOpenClose(PaneStatus.Close );
             }
         }
 
@@ -782,17 +782,17 @@ namespace KnowledgeFileManager
 
         private void toolStripMenuItem2_Click( object sender, EventArgs e )
         {
-            // This works the same way as btnPainOpener_Click and is also called once from the
+            // This works the same way as btnPaneOpener_Click and is also called once from the
             // constructor.
             _buttonResize = true;
             
-            if ( _nowStatus == PainStatus.Close )
+            if ( _nowStatus == PaneStatus.Close )
             {
-                PainOpenClose( PainStatus.Open );
+                PaneOpenClose( PaneStatus.Open );
             }
             else
             {
-                PainOpenClose(PainStatus.Close );
+                PaneOpenClose(PaneStatus.Close );
             }
         }
 
@@ -806,17 +806,17 @@ namespace KnowledgeFileManager
                 // dragging the border open enables folder creation the same way the toggle does.
                 if ( Height != defaultSize.Height )
                 {
-                    _nowStatus = PainStatus.Open;
+                    _nowStatus = PaneStatus.Open;
                     if ( treeFolder.SelectedNode == null )
                     {
-                        // Same root lookup as in PainOpenClose.
+                        // Same root lookup as in PaneOpenClose.
                         treeFolder.SelectedNode = treeFolder.Nodes.Find( DefaultPath, false )[0];
                     }
                     btnCreateFolder.Enabled = true;
                 }
                 else
                 {
-                    _nowStatus = PainStatus.Close;
+                    _nowStatus = PaneStatus.Close;
                     btnCreateFolder.Enabled = false;
                     btnRename.Enabled = false;
                     btnDelete.Enabled = false;
