@@ -352,7 +352,7 @@ namespace KnowledgeFileManager {
 			this.trackProgress.SmallChange = 10;
 			this.trackProgress.TabIndex = 28;
 			this.trackProgress.TickFrequency = 10;
-			this.trackProgress.ValueChanged += new System.EventHandler(this.trackBar1_ValueChanged);
+			this.trackProgress.ValueChanged += new System.EventHandler(this.trackProgress_ValueChanged);
 			this.lblDescription.AutoSize = true;
 			this.lblDescription.Location = new System.Drawing.Point(12, 40);
 			this.lblDescription.Name = "lblDescription";
@@ -571,7 +571,7 @@ namespace KnowledgeFileManager {
     /// </summary>
     /// <param name="sender"></param>
     /// <param name="e"></param>
-    private void trackBar1_ValueChanged(object sender, EventArgs e) {
+    private void trackProgress_ValueChanged(object sender, EventArgs e) {
       txtProgress.Text = trackProgress.Value.ToString();
     }
     /// <summary>
