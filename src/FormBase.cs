@@ -198,7 +198,7 @@ namespace KnowledgeFileManager
                                     // several controls share the name only the first one is used.
                                     if (myForm.Controls.Find(xn1_id, true).Count() != 0)
                                     {
-                                        System.Windows.Forms.Control ser = myForm.Controls.Find(xn1_id, true)[0];
+                                        System.Windows.Forms.Control control = myForm.Controls.Find(xn1_id, true)[0];
                                         foreach (XmlNode xn0 in xn1.ChildNodes)
                                         {
                                             switch (xn0.Name)
@@ -210,11 +210,11 @@ namespace KnowledgeFileManager
                                                         // Language's messages block.
                                                         if (xn0.Attributes["messageid"] != null)
                                                         {
-                                                            ser.Text = GetMessage(xn0.Attributes["messageid"].Value);
+                                                            control.Text = GetMessage(xn0.Attributes["messageid"].Value);
                                                         }
                                                         else
                                                         {
-                                                            ser.Text = xn0.InnerText;
+                                                            control.Text = xn0.InnerText;
                                                         }
                                                     }
                                                     break;
@@ -230,7 +230,7 @@ namespace KnowledgeFileManager
                                                         // and the Font constructor throws ArgumentException
                                                         // for a size of 0. The catch in InitializeForm then
                                                         // reports that exception.
-                                                        ser.Font = new Font(myFont.FontName,
+                                                        control.Font = new Font(myFont.FontName,
                                                                             KnowledgeFileManager.FormBase.cFloat(myFont.FontSize),
                                                                             myFont.FontStyle);
                                                     }
@@ -251,7 +251,7 @@ namespace KnowledgeFileManager
                                     string xn1_id = xn1.Attributes["id"].Value;
                                     if (myForm.Controls.Find(xn1_id, true).Count() != 0)
                                     {
-                                        System.Windows.Forms.Control ser = myForm.Controls.Find(xn1_id, true)[0];
+                                        System.Windows.Forms.Control control = myForm.Controls.Find(xn1_id, true)[0];
                                         foreach (XmlNode xn0 in xn1.ChildNodes)
                                         {
                                             switch (xn0.Name)
@@ -260,11 +260,11 @@ namespace KnowledgeFileManager
                                                     {
                                                         if (xn0.Attributes["messageid"] != null)
                                                         {
-                                                            ser.Text = GetMessage(xn0.Attributes["messageid"].Value);
+                                                            control.Text = GetMessage(xn0.Attributes["messageid"].Value);
                                                         }
                                                         else
                                                         {
-                                                            ser.Text = xn0.InnerText;
+                                                            control.Text = xn0.InnerText;
                                                         }
                                                     }
                                                     break;
@@ -273,7 +273,7 @@ namespace KnowledgeFileManager
                                                         FontSetting myFont = new FontSetting(generalFont);
                                                         myFont.ReadXmlNodeList(xn0);
 
-                                                        ser.Font = new Font(myFont.FontName,
+                                                        control.Font = new Font(myFont.FontName,
                                                                             KnowledgeFileManager.FormBase.cFloat(myFont.FontSize),
                                                                             myFont.FontStyle);
                                                     }
@@ -285,11 +285,11 @@ namespace KnowledgeFileManager
                                                         // opaque colour. For example, "#FF0000" is red.
                                                         if (colorName.StartsWith("#"))
                                                         {
-                                                            ser.BackColor = System.Drawing.ColorTranslator.FromHtml(colorName);
+                                                            control.BackColor = System.Drawing.ColorTranslator.FromHtml(colorName);
                                                         }
                                                         else if (colorName.StartsWith("0x"))
                                                         {
-                                                            ser.BackColor = System.Drawing.ColorTranslator.FromHtml(colorName);
+                                                            control.BackColor = System.Drawing.ColorTranslator.FromHtml(colorName);
                                                         }
                                                         else
                                                         {
@@ -297,7 +297,7 @@ namespace KnowledgeFileManager
                                                             // colour name such as "Red". Color.FromName does not
                                                             // throw for an unknown name; it returns a colour
                                                             // whose ARGB value is 0.
-                                                            ser.BackColor = System.Drawing.Color.FromName(colorName);
+                                                            control.BackColor = System.Drawing.Color.FromName(colorName);
                                                         }
                                                     }
                                                     break;
@@ -306,15 +306,15 @@ namespace KnowledgeFileManager
                                                         string colorName = xn1["forecolor"].InnerText;
                                                         if (colorName.StartsWith("#"))
                                                         {
-                                                            ser.ForeColor = System.Drawing.ColorTranslator.FromHtml(colorName);
+                                                            control.ForeColor = System.Drawing.ColorTranslator.FromHtml(colorName);
                                                         }
                                                         else if (colorName.StartsWith("0x"))
                                                         {
-                                                            ser.ForeColor = System.Drawing.ColorTranslator.FromHtml(colorName);
+                                                            control.ForeColor = System.Drawing.ColorTranslator.FromHtml(colorName);
                                                         }
                                                         else
                                                         {
-                                                            ser.ForeColor = System.Drawing.Color.FromName(colorName);
+                                                            control.ForeColor = System.Drawing.Color.FromName(colorName);
                                                         }
                                                     }
                                                     break;
@@ -337,20 +337,20 @@ namespace KnowledgeFileManager
                                     {
                                         // The "as" cast gives null when the control found is not a
                                         // ComboBox, and the next access on it then throws.
-                                        ComboBox ser = myForm.Controls.Find(xn1_id, true)[0] as ComboBox;
+                                        ComboBox control = myForm.Controls.Find(xn1_id, true)[0] as ComboBox;
 
                                         if (xn1.Attributes["type"] != null)
                                         {
                                             switch (xn1.Attributes["type"].Value)
                                             {
                                                 case "DropDownList":
-                                                    ser.DropDownStyle = ComboBoxStyle.DropDownList;
+                                                    control.DropDownStyle = ComboBoxStyle.DropDownList;
                                                     break;
                                                 case "DropDown":
-                                                    ser.DropDownStyle = ComboBoxStyle.DropDown;
+                                                    control.DropDownStyle = ComboBoxStyle.DropDown;
                                                     break;
                                                 case "Simple":
-                                                    ser.DropDownStyle = ComboBoxStyle.Simple;
+                                                    control.DropDownStyle = ComboBoxStyle.Simple;
                                                     break;
                                             }
                                         }
@@ -360,7 +360,7 @@ namespace KnowledgeFileManager
                                             // DropDownList, so the user can only pick a configured
                                             // item. An unrecognised type value leaves the style as
                                             // designed.
-                                            ser.DropDownStyle = ComboBoxStyle.DropDownList;
+                                            control.DropDownStyle = ComboBoxStyle.DropDownList;
                                         }
 
 
@@ -379,18 +379,18 @@ namespace KnowledgeFileManager
                                                         {
                                                             if (xnItem.Attributes["messageid"] != null)
                                                             {
-                                                                ser.Items.Add(GetMessage(xnItem.Attributes["messageid"].Value));
+                                                                control.Items.Add(GetMessage(xnItem.Attributes["messageid"].Value));
                                                             }
                                                             else
                                                             {
-                                                                ser.Items.Add(xnItem.InnerText);
+                                                                control.Items.Add(xnItem.InnerText);
                                                             }
                                                         }
-                                                        if (ser.Items.Count > 0)
+                                                        if (control.Items.Count > 0)
                                                         {
                                                             // The first configured item is preselected so that a
                                                             // DropDownList never starts out empty.
-                                                            ser.SelectedIndex = 0;
+                                                            control.SelectedIndex = 0;
                                                         }
                                                     }
                                                     break;
@@ -399,7 +399,7 @@ namespace KnowledgeFileManager
                                                         FontSetting myFont = new FontSetting(generalFont);
                                                         myFont.ReadXmlNodeList(xn0);
 
-                                                        ser.Font = new Font(myFont.FontName,
+                                                        control.Font = new Font(myFont.FontName,
                                                                             KnowledgeFileManager.FormBase.cFloat(myFont.FontSize),
                                                                             myFont.FontStyle);
                                                     }
@@ -409,15 +409,15 @@ namespace KnowledgeFileManager
                                                         string colorName = xn0.InnerText;
                                                         if (colorName.StartsWith("#"))
                                                         {
-                                                            ser.BackColor = System.Drawing.ColorTranslator.FromHtml(colorName);
+                                                            control.BackColor = System.Drawing.ColorTranslator.FromHtml(colorName);
                                                         }
                                                         else if (colorName.StartsWith("0x"))
                                                         {
-                                                            ser.BackColor = System.Drawing.ColorTranslator.FromHtml(colorName);
+                                                            control.BackColor = System.Drawing.ColorTranslator.FromHtml(colorName);
                                                         }
                                                         else
                                                         {
-                                                            ser.BackColor = System.Drawing.Color.FromName(colorName);
+                                                            control.BackColor = System.Drawing.Color.FromName(colorName);
                                                         }
                                                     }
                                                     break;
@@ -426,15 +426,15 @@ namespace KnowledgeFileManager
                                                         string colorName = xn1["forecolor"].InnerText;
                                                         if (colorName.StartsWith("#"))
                                                         {
-                                                            ser.ForeColor = System.Drawing.ColorTranslator.FromHtml(colorName);
+                                                            control.ForeColor = System.Drawing.ColorTranslator.FromHtml(colorName);
                                                         }
                                                         else if (colorName.StartsWith("0x"))
                                                         {
-                                                            ser.ForeColor = System.Drawing.ColorTranslator.FromHtml(colorName);
+                                                            control.ForeColor = System.Drawing.ColorTranslator.FromHtml(colorName);
                                                         }
                                                         else
                                                         {
-                                                            ser.ForeColor = System.Drawing.Color.FromName(colorName);
+                                                            control.ForeColor = System.Drawing.Color.FromName(colorName);
                                                         }
                                                     }
                                                     break;
@@ -464,11 +464,11 @@ namespace KnowledgeFileManager
 
                                     if (myForm.Controls.Find(tableID, true).Count() != 0)
                                     {
-                                        System.Windows.Forms.TableLayoutPanel ser = myForm.Controls.Find(tableID, true)[0] as System.Windows.Forms.TableLayoutPanel;
+                                        System.Windows.Forms.TableLayoutPanel control = myForm.Controls.Find(tableID, true)[0] as System.Windows.Forms.TableLayoutPanel;
                                         // The table is rebuilt as a single row, with one column
                                         // per item, created below.
-                                        ser.RowCount = 1;
-                                        ser.ColumnStyles.Clear();
+                                        control.RowCount = 1;
+                                        control.ColumnStyles.Clear();
 
                                         foreach (XmlNode xn0 in xn1.ChildNodes)
                                         {
@@ -482,14 +482,14 @@ namespace KnowledgeFileManager
                                                             // comment children also add a column. Every column
                                                             // starts as AutoSize and is resized later only if an
                                                             // item gives it a width.
-                                                            ser.ColumnCount = xn0.ChildNodes.Count;
+                                                            control.ColumnCount = xn0.ChildNodes.Count;
 
                                                             int i = 0;
-                                                            while (i < ser.ColumnCount)
+                                                            while (i < control.ColumnCount)
                                                             {
                                                                 System.Windows.Forms.ColumnStyle cs = new System.Windows.Forms.ColumnStyle();
                                                                 cs.SizeType = System.Windows.Forms.SizeType.AutoSize;
-                                                                ser.ColumnStyles.Add(cs);
+                                                                control.ColumnStyles.Add(cs);
 
                                                                 i++;
                                                             }
@@ -559,18 +559,18 @@ namespace KnowledgeFileManager
                                                                         // Buttons that share one TableLayoutPanel form a
                                                                         // single radio group, so checking one unchecks the
                                                                         // others.
-                                                                        ser.Controls.Add(rb, columnIndex, 0);
+                                                                        control.Controls.Add(rb, columnIndex, 0);
 
-                                                                        ser.ColumnStyles[columnIndex].SizeType = sizeType;
+                                                                        control.ColumnStyles[columnIndex].SizeType = sizeType;
                                                                         // An AutoSize column ignores Width. It is set to 0
                                                                         // so that no stale width is kept.
                                                                         if ((int)sizeType == (int)System.Windows.Forms.SizeType.AutoSize)
                                                                         {
-                                                                            ser.ColumnStyles[columnIndex].Width = 0;
+                                                                            control.ColumnStyles[columnIndex].Width = 0;
                                                                         }
                                                                         else
                                                                         {
-                                                                            ser.ColumnStyles[columnIndex].Width = itemWidth;
+                                                                            control.ColumnStyles[columnIndex].Width = itemWidth;
                                                                         }
 
                                                                     }
@@ -609,8 +609,8 @@ namespace KnowledgeFileManager
 
                                         // Refresh and Update force a repaint now, so the buttons
                                         // added at run time show at once.
-                                        ser.Refresh();
-                                        ser.Update();
+                                        control.Refresh();
+                                        control.Update();
                                     }
                                 }
                             }
@@ -627,7 +627,7 @@ namespace KnowledgeFileManager
                                     {
                                         // The "as" cast gives null when the control found is not a
                                         // DataGridView.
-                                        System.Windows.Forms.DataGridView ser = myForm.Controls.Find(xn1_id, true)[0] as System.Windows.Forms.DataGridView;
+                                        System.Windows.Forms.DataGridView control = myForm.Controls.Find(xn1_id, true)[0] as System.Windows.Forms.DataGridView;
                                         if (xn1.ChildNodes.Count > 0)
                                         {
                                             foreach (XmlNode xn0 in xn1.ChildNodes)
@@ -639,18 +639,18 @@ namespace KnowledgeFileManager
 
                                                 if (xn0.Attributes["messageid"] != null)
                                                 {
-                                                    ser.Columns[iID].HeaderText = GetMessage(xn0.Attributes["messageid"].Value);
+                                                    control.Columns[iID].HeaderText = GetMessage(xn0.Attributes["messageid"].Value);
                                                 }
                                                 else
                                                 {
-                                                    ser.Columns[iID].HeaderText = xn0.InnerText;
+                                                    control.Columns[iID].HeaderText = xn0.InnerText;
                                                 }
                                                 // The width and visible attributes are required on
                                                 // every column entry. cBool treats anything other
                                                 // than "true" or "false" (in any case) as false,
                                                 // which hides the column.
-                                                ser.Columns[iID].Width = KnowledgeFileManager.FormBase.cInt(xn0.Attributes["width"].Value);
-                                                ser.Columns[iID].Visible = KnowledgeFileManager.FormBase.cBool(xn0.Attributes["visible"].Value);
+                                                control.Columns[iID].Width = KnowledgeFileManager.FormBase.cInt(xn0.Attributes["width"].Value);
+                                                control.Columns[iID].Visible = KnowledgeFileManager.FormBase.cBool(xn0.Attributes["visible"].Value);
                                             }
                                         }
                                     }
@@ -669,7 +669,7 @@ namespace KnowledgeFileManager
                                     {
                                         // The "as" cast gives null when the control found is not a
                                         // TextBox.
-                                        System.Windows.Forms.TextBox ser = myForm.Controls.Find(xn1_id, true)[0] as System.Windows.Forms.TextBox;
+                                        System.Windows.Forms.TextBox control = myForm.Controls.Find(xn1_id, true)[0] as System.Windows.Forms.TextBox;
                                         foreach (XmlNode xn0 in xn1.ChildNodes)
                                         {
                                             switch (xn0.Name)
@@ -679,7 +679,7 @@ namespace KnowledgeFileManager
                                                         FontSetting myFont = new FontSetting(generalFont);
                                                         myFont.ReadXmlNodeList(xn0);
 
-                                                        ser.Font = new Font(myFont.FontName,
+                                                        control.Font = new Font(myFont.FontName,
                                                                             KnowledgeFileManager.FormBase.cFloat(myFont.FontSize),
                                                                             myFont.FontStyle);
                                                     }
@@ -690,7 +690,7 @@ namespace KnowledgeFileManager
                                                         // read-only. Any other text, including "1" or "yes",
                                                         // makes it editable.
                                                         bool readOnly = KnowledgeFileManager.FormBase.cBool(xn0.InnerText);
-                                                        ser.ReadOnly = readOnly;
+                                                        control.ReadOnly = readOnly;
                                                     }
                                                     break;
                                                 case "backcolor":
@@ -698,15 +698,15 @@ namespace KnowledgeFileManager
                                                         string colorName = xn0.InnerText;
                                                         if (colorName.StartsWith("#"))
                                                         {
-                                                            ser.BackColor = System.Drawing.ColorTranslator.FromHtml(colorName);
+                                                            control.BackColor = System.Drawing.ColorTranslator.FromHtml(colorName);
                                                         }
                                                         else if (colorName.StartsWith("0x"))
                                                         {
-                                                            ser.BackColor = System.Drawing.ColorTranslator.FromHtml(colorName);
+                                                            control.BackColor = System.Drawing.ColorTranslator.FromHtml(colorName);
                                                         }
                                                         else
                                                         {
-                                                            ser.BackColor = System.Drawing.Color.FromName(colorName);
+                                                            control.BackColor = System.Drawing.Color.FromName(colorName);
                                                         }
                                                     }
                                                     break;
@@ -715,15 +715,15 @@ namespace KnowledgeFileManager
                                                         string colorName = xn0.InnerText;
                                                         if (colorName.StartsWith("#"))
                                                         {
-                                                            ser.ForeColor = System.Drawing.ColorTranslator.FromHtml(colorName);
+                                                            control.ForeColor = System.Drawing.ColorTranslator.FromHtml(colorName);
                                                         }
                                                         else if (colorName.StartsWith("0x"))
                                                         {
-                                                            ser.ForeColor = System.Drawing.ColorTranslator.FromHtml(colorName);
+                                                            control.ForeColor = System.Drawing.ColorTranslator.FromHtml(colorName);
                                                         }
                                                         else
                                                         {
-                                                            ser.ForeColor = System.Drawing.Color.FromName(colorName);
+                                                            control.ForeColor = System.Drawing.Color.FromName(colorName);
                                                         }
                                                     }
                                                     break;
@@ -745,7 +745,7 @@ namespace KnowledgeFileManager
                                     {
                                         // This section accepts any control type, but only sets its
                                         // text and font.
-                                        System.Windows.Forms.Control ser = myForm.Controls.Find(xn1_id, true)[0];
+                                        System.Windows.Forms.Control control = myForm.Controls.Find(xn1_id, true)[0];
                                         foreach (XmlNode xn0 in xn1.ChildNodes)
                                         {
                                             switch (xn0.Name)
@@ -754,11 +754,11 @@ namespace KnowledgeFileManager
                                                     {
                                                         if (xn0.Attributes["messageid"] != null)
                                                         {
-                                                            ser.Text = GetMessage(xn0.Attributes["messageid"].Value);
+                                                            control.Text = GetMessage(xn0.Attributes["messageid"].Value);
                                                         }
                                                         else
                                                         {
-                                                            ser.Text = xn0.InnerText;
+                                                            control.Text = xn0.InnerText;
                                                         }
                                                     }
                                                     break;
@@ -767,7 +767,7 @@ namespace KnowledgeFileManager
                                                         FontSetting myFont = new FontSetting(generalFont);
                                                         myFont.ReadXmlNodeList(xn0);
 
-                                                        ser.Font = new Font(myFont.FontName,
+                                                        control.Font = new Font(myFont.FontName,
                                                                             KnowledgeFileManager.FormBase.cFloat(myFont.FontSize),
                                                                             myFont.FontStyle);
                                                     }
