@@ -564,7 +564,7 @@ namespace KnowledgeFileManager
                                                                         control.ColumnStyles[columnIndex].SizeType = sizeType;
                                                                         // An AutoSize column ignores Width. It is set to 0
                                                                         // so that no stale width is kept.
-                                                                        if ((int)sizeType == (int)System.Windows.Forms.SizeType.AutoSize)
+                                                                        if (sizeType == System.Windows.Forms.SizeType.AutoSize)
                                                                         {
                                                                             control.ColumnStyles[columnIndex].Width = 0;
                                                                         }
@@ -689,8 +689,7 @@ namespace KnowledgeFileManager
                                                         // Only "true" in any letter case makes the box
                                                         // read-only. Any other text, including "1" or "yes",
                                                         // makes it editable.
-                                                        bool readOnly = KnowledgeFileManager.FormBase.cBool(xn0.InnerText);
-                                                        control.ReadOnly = readOnly;
+                                                        control.ReadOnly = KnowledgeFileManager.FormBase.cBool(xn0.InnerText);
                                                     }
                                                     break;
                                                 case "backcolor":
@@ -836,7 +835,7 @@ namespace KnowledgeFileManager
         /// </summary>
         /// <param name="fileName"></param>
         /// <param name="propertyName"></param>
-        /// <param name="PropertyTypes"></param>
+        /// <param name="propertyType"></param>
         public static string SetCustomProperty(string fileName, string propertyName, object propertyValue, PropertyTypes propertyType)
         {
             string result = null;

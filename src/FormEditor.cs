@@ -693,11 +693,10 @@ namespace KnowledgeFileManager {
           new DocumentFormat.OpenXml.Wordprocessing.Document(new Body()).Save(mainPart);
           var body = mainPart.Document.Body;
           var doc = GetSetting();
-          var lang = Language;
           // The layout comes from the configuration block whose lang attribute matches the form
           // language. Item(0) is null when no block matches, and the foreach then throws into the
           // outer catch.
-          var nodes = doc.SelectNodes("/setting/localize[@lang='" + lang + "']/documentformat");
+          var nodes = doc.SelectNodes("/setting/localize[@lang='" + Language + "']/documentformat");
           foreach (XmlNode node in nodes.Item(0)) {
             // Each element with children becomes one paragraph. Empty elements are skipped and add
             // no blank line.
@@ -937,14 +936,12 @@ namespace KnowledgeFileManager {
         else if (node.Attributes["field"] != null){
           var field = node.Attributes["field"].Value;
           var texts = GetFieldValue(field);
-          var cnt = 0;
           Paragraph paraSrc = para;
           // With several values, a fresh paragraph is appended after each one, including the last,
           // so multi-line fields leave a trailing empty paragraph. The run formatting from the
           // node is repeated for each line.
           foreach(var val in texts) {
             InsertText(paraSrc, node, val);
-            cnt++;
             // 複数がある場合は、UPDATE
             if (texts.Length > 1) {
               // Assumes the paragraph sits directly in Body. The cast throws otherwise.

@@ -80,9 +80,6 @@ namespace KnowledgeFileManager
                 Language = ConfigurationSettings.AppSettings.Get("DEFAULT_LANGUAGE");
                 InitializeForm( this );
                 InitializeForm();
-
-                XmlDocument xmlSettingData = GetSetting();
-                XmlNodeList currentLanguage = xmlSettingData.SelectNodes("/setting/language/add[@key='" + Language + "']");
             }
             catch ( Exception ex )
             {
@@ -113,15 +110,13 @@ namespace KnowledgeFileManager
                 toolStripItem.Click += new EventHandler( LanguageSelectEvent );
             }
 
-            string statusSize = ConfigurationSettings.AppSettings["STATUS_SIZE"];
             // Only the exact lowercase "on" shows the size label.
-            this.statusSize.Visible = statusSize.Equals("on");
+            this.statusSize.Visible = ConfigurationSettings.AppSettings["STATUS_SIZE"].Equals("on");
             
-            int size = cInt( ConfigurationSettings.AppSettings.Get( "TREE_FONT_SIZE" ) );
-            treeFolder.Font = new Font( treeFolder.Font.FontFamily.Name, cFloat(size), treeFolder.Font.Style );
+            int treeFontSize = cInt( ConfigurationSettings.AppSettings.Get( "TREE_FONT_SIZE" ) );
+            treeFolder.Font = new Font( treeFolder.Font.FontFamily.Name, cFloat(treeFontSize), treeFolder.Font.Style );
             
-            int size2 = cInt( ConfigurationSettings.AppSettings.Get( "TREE_ITEM_HEIGHT" ) );
-            treeFolder.ItemHeight = size2;
+            treeFolder.ItemHeight = cInt( ConfigurationSettings.AppSettings.Get( "TREE_ITEM_HEIGHT" ) );
 
             DefaultPath = ConfigurationSettings.AppSettings.Get("DEFAULT_BASE_FOLDER");
             // If the configured base folder is missing, the folder that holds the executable is
@@ -140,11 +135,10 @@ namespace KnowledgeFileManager
             gridFiles.Columns[2].AutoSizeMode = DataGridViewAutoSizeColumnMode.AllCells;
             gridFiles.Columns[3].AutoSizeMode = DataGridViewAutoSizeColumnMode.AllCells;
 
-            int size3 = cInt( ConfigurationSettings.AppSettings.Get( "LIST_FONT_SIZE" ) );
-            gridFiles.Font = new Font( gridFiles.Font.FontFamily.Name, cFloat(size3), gridFiles.Font.Style );
+            int listFontSize = cInt( ConfigurationSettings.AppSettings.Get( "LIST_FONT_SIZE" ) );
+            gridFiles.Font = new Font( gridFiles.Font.FontFamily.Name, cFloat(listFontSize), gridFiles.Font.Style );
 
-            int size4 = cInt( ConfigurationSettings.AppSettings.Get( "LIST_ROW_HEIGHT" ) );
-            gridFiles.RowTemplate.Height = size4;
+            gridFiles.RowTemplate.Height = cInt( ConfigurationSettings.AppSettings.Get( "LIST_ROW_HEIGHT" ) );
             
             btnCreateFolder.Enabled = false;
             btnNewDocument.Enabled = true;
@@ -273,9 +267,7 @@ namespace KnowledgeFileManager
         /// </summary>
         private string GetFullPath( TreeNode currentNode )
         {
-            string path = currentNode.FullPath;
-            
-            return path;
+            return currentNode.FullPath;
         }
 
         private void treeFolder_AfterSelect( object sender, TreeViewEventArgs e )
@@ -552,7 +544,7 @@ namespace KnowledgeFileManager
             {
                 string key = lang.Item(0).Attributes["key"].Value;
                 Language = key;
-                InitializeForm((Form)this);
+                InitializeForm(this);
             }
         }
 
