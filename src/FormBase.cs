@@ -282,12 +282,9 @@ namespace KnowledgeFileManager
                                                     {
                                                         string colorName = xn0.InnerText;
                                                         // ColorTranslator.FromHtml reads "#RRGGBB" as an
-                                                        // opaque colour. For example, "#FF0000" is red.
-                                                        if (colorName.StartsWith("#"))
-                                                        {
-                                                            control.BackColor = System.Drawing.ColorTranslator.FromHtml(colorName);
-                                                        }
-                                                        else if (colorName.StartsWith("0x"))
+                                                        // opaque colour and "0x" as a hex value. For
+                                                        // example, "#FF0000" is red.
+                                                        if (colorName.StartsWith("#") || colorName.StartsWith("0x"))
                                                         {
                                                             control.BackColor = System.Drawing.ColorTranslator.FromHtml(colorName);
                                                         }
@@ -304,11 +301,7 @@ namespace KnowledgeFileManager
                                                 case "forecolor":
                                                     {
                                                         string colorName = xn1["forecolor"].InnerText;
-                                                        if (colorName.StartsWith("#"))
-                                                        {
-                                                            control.ForeColor = System.Drawing.ColorTranslator.FromHtml(colorName);
-                                                        }
-                                                        else if (colorName.StartsWith("0x"))
+                                                        if (colorName.StartsWith("#") || colorName.StartsWith("0x"))
                                                         {
                                                             control.ForeColor = System.Drawing.ColorTranslator.FromHtml(colorName);
                                                         }
@@ -407,11 +400,7 @@ namespace KnowledgeFileManager
                                                 case "backcolor":
                                                     {
                                                         string colorName = xn0.InnerText;
-                                                        if (colorName.StartsWith("#"))
-                                                        {
-                                                            control.BackColor = System.Drawing.ColorTranslator.FromHtml(colorName);
-                                                        }
-                                                        else if (colorName.StartsWith("0x"))
+                                                        if (colorName.StartsWith("#") || colorName.StartsWith("0x"))
                                                         {
                                                             control.BackColor = System.Drawing.ColorTranslator.FromHtml(colorName);
                                                         }
@@ -424,11 +413,7 @@ namespace KnowledgeFileManager
                                                 case "forecolor":
                                                     {
                                                         string colorName = xn1["forecolor"].InnerText;
-                                                        if (colorName.StartsWith("#"))
-                                                        {
-                                                            control.ForeColor = System.Drawing.ColorTranslator.FromHtml(colorName);
-                                                        }
-                                                        else if (colorName.StartsWith("0x"))
+                                                        if (colorName.StartsWith("#") || colorName.StartsWith("0x"))
                                                         {
                                                             control.ForeColor = System.Drawing.ColorTranslator.FromHtml(colorName);
                                                         }
@@ -695,11 +680,7 @@ namespace KnowledgeFileManager
                                                 case "backcolor":
                                                     {
                                                         string colorName = xn0.InnerText;
-                                                        if (colorName.StartsWith("#"))
-                                                        {
-                                                            control.BackColor = System.Drawing.ColorTranslator.FromHtml(colorName);
-                                                        }
-                                                        else if (colorName.StartsWith("0x"))
+                                                        if (colorName.StartsWith("#") || colorName.StartsWith("0x"))
                                                         {
                                                             control.BackColor = System.Drawing.ColorTranslator.FromHtml(colorName);
                                                         }
@@ -712,11 +693,7 @@ namespace KnowledgeFileManager
                                                 case "forecolor":
                                                     {
                                                         string colorName = xn0.InnerText;
-                                                        if (colorName.StartsWith("#"))
-                                                        {
-                                                            control.ForeColor = System.Drawing.ColorTranslator.FromHtml(colorName);
-                                                        }
-                                                        else if (colorName.StartsWith("0x"))
+                                                        if (colorName.StartsWith("#") || colorName.StartsWith("0x"))
                                                         {
                                                             control.ForeColor = System.Drawing.ColorTranslator.FromHtml(colorName);
                                                         }
